@@ -35,9 +35,8 @@ public class Boss1ChevalDeMer : MonoBehaviour {
 		this.transform.GetChild(0).particleSystem.Pause();
 		if(name == "homard"){
 			int ptt = GameObject.Find("Player").GetComponent<PlayerScript>().taille;
-			// Integer division: a player taille of 25 gives scale 2, and any value below 10 gives
-			// 0.
-			this.transform.localScale = new Vector3(ptt/10,ptt/10,0);
+			// A player taille of 9 gives scale 0.9.
+			this.transform.localScale = new Vector3(ptt/10f,ptt/10f,0);
 		}
 	}
 	

@@ -22,8 +22,6 @@ public class PopFishScript : MonoBehaviour {
     public AudioClip MusiqueBoss;
     // Use this for initialization
     void Start() {
-        // Wipes every stored preference at launch, including the sound setting and scores.
-        PlayerPrefs.DeleteAll();
         Application.targetFrameRate = 60;
         level = 1;
         player.SetActive(false);
@@ -201,8 +199,8 @@ public class PopFishScript : MonoBehaviour {
 
 
 
-                // The int maximum is exclusive, so the last fishPrefabs entry is never chosen.
-                GameObject fish = Instantiate(fishPrefabs[Random.Range(0, fishPrefabs.Length - 1)], new Vector3(posX, posY, -1), Quaternion.identity) as GameObject;
+                // The int maximum is exclusive, so every fishPrefabs entry can be chosen.
+                GameObject fish = Instantiate(fishPrefabs[Random.Range(0, fishPrefabs.Length)], new Vector3(posX, posY, -1), Quaternion.identity) as GameObject;
                 // About the first quarter plus one are smaller than the player and can be eaten;
                 // with 12 fish that is 4. When the player's taille is 2 or below, the int Range(1,
                 // taille - 1) gives 1.
