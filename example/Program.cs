@@ -71,7 +71,7 @@ public static class Program
 				default: Console.WriteLine("unknown command " + w[0]); break;
 			}
 		}
-		catch (Exception e) when (e is ArgumentException || e is FormatException || e is IndexOutOfRangeException)
+		catch (Exception e)
 		{
 			Console.WriteLine("can't: " + e.Message);
 		}

@@ -5,8 +5,8 @@ using UnityEngine;
 /// </summary>
 public class PlatformerCharacter2D : MonoBehaviour
 {
-	public float maxSpeed = 10f;
-	public float jumpForce = 400f;
+	private float maxSpeed = 10f;
+	private float jumpForce = 400f;
 
 	public void Move(float move, bool shield, bool jump)
 	{

@@ -64,7 +64,6 @@ namespace UnityEngine
 		public static string GetString(string key) { return Read().TryGetValue(key, out string v) && v[0] == 's' ? v.Substring(1) : ""; }
 		public static void SetString(string key, string value) { Write(key, "s" + value); }
 		public static bool HasKey(string key) { return Read().ContainsKey(key); }
-		public static void DeleteAll() { File.Delete(file); }
 	}
 
 	public static class Application
