@@ -96,7 +96,10 @@ namespace UnityEngine
 			get
 			{
 				foreach (GameObject g in Host.scene)
-					if (g.Live && g.GetComponent<Camera>() != null && g.GetComponent<Camera>().enabled) return g.GetComponent<Camera>();
+				{
+					Camera camera = g.GetComponent<Camera>();
+					if (g.Live && camera != null && camera.enabled) return camera;
+				}
 				return null;
 			}
 		}

@@ -37,33 +37,33 @@ namespace UnityEngine
 		public static bool GetButtonDown(string buttonName) { return Host.buttonsDown.Contains(buttonName); }
 	}
 
-	// Kept in a file in the working folder, so a later launch sees what an earlier one saved.
+	// Kept in a file in the working folder, so a later launch sees what an earlier one saved; read
+	// again as each scene loads.
 	public static class PlayerPrefs
 	{
 		const string file = "PlayerPrefs.txt";
+		static Dictionary<string, string> prefs = new Dictionary<string, string>();
 
-		static Dictionary<string, string> Read()
+		internal static void Read()
 		{
-			var prefs = new Dictionary<string, string>();
+			prefs.Clear();
 			if (File.Exists(file))
 				foreach (string line in File.ReadAllLines(file))
 					prefs[line.Substring(0, line.IndexOf('\t'))] = line.Substring(line.IndexOf('\t') + 1);
-			return prefs;
 		}
 
 		static void Write(string key, string value)
 		{
-			var prefs = Read();
 			prefs[key] = value;
 			File.WriteAllLines(file, prefs.Select(p => p.Key + "\t" + p.Value));
 		}
 
 		// Ints are stored as "i" and their digits, strings as "s" and their text.
-		public static int GetInt(string key) { return Read().TryGetValue(key, out string v) && v[0] == 'i' ? int.Parse(v.Substring(1)) : 0; }
+		public static int GetInt(string key) { return prefs.TryGetValue(key, out string v) && v[0] == 'i' ? int.Parse(v.Substring(1)) : 0; }
 		public static void SetInt(string key, int value) { Write(key, "i" + value); }
-		public static string GetString(string key) { return Read().TryGetValue(key, out string v) && v[0] == 's' ? v.Substring(1) : ""; }
+		public static string GetString(string key) { return prefs.TryGetValue(key, out string v) && v[0] == 's' ? v.Substring(1) : ""; }
 		public static void SetString(string key, string value) { Write(key, "s" + value); }
-		public static bool HasKey(string key) { return Read().ContainsKey(key); }
+		public static bool HasKey(string key) { return prefs.ContainsKey(key); }
 	}
 
 	public static class Application
@@ -88,8 +88,14 @@ namespace UnityEngine
 		internal static Dictionary<GameObject, float> destroys = new Dictionary<GameObject, float>();
 		internal static string levelToLoad;
 		static Dictionary<string, Action> builders = new Dictionary<string, Action>();
-		static List<GameObject[]> triggers = new List<GameObject[]>();
-		static HashSet<GameObject[]> entered = new HashSet<GameObject[]>();
+		static List<Trigger> triggers = new List<Trigger>();
+
+		// B in A's trigger; entered once the enter message is sent.
+		class Trigger
+		{
+			public GameObject a, b;
+			public bool entered;
+		}
 
 		public static List<Vector2> touches = new List<Vector2>();
 		public static bool mouseHeld;
@@ -110,7 +116,7 @@ namespace UnityEngine
 			foreach (GameObject g in scene.ToArray()) g.Kill();
 			destroys.Clear();
 			triggers.Clear();
-			entered.Clear();
+			PlayerPrefs.Read();
 			Application.loadedLevelName = name;
 			builders[name]();
 		}
@@ -136,19 +142,16 @@ namespace UnityEngine
 			Each("FixedUpdate");
 			foreach (GameObject g in scene.ToArray())
 				if (g.Live && g.rigidbody2D != null) g.transform.localPosition += (Vector3)(g.rigidbody2D.velocity * deltaTime);
-			foreach (GameObject[] pair in triggers.ToArray())
+			foreach (Trigger t in triggers.ToArray())
 			{
-				Collider2D a = Touching(pair[0]), b = Touching(pair[1]);
-				if (pair[0].destroyed || pair[1].destroyed)
-				{
-					triggers.Remove(pair);
-					entered.Remove(pair);
-				}
+				Collider2D a = Touching(t.a), b = Touching(t.b);
+				if (t.a.destroyed || t.b.destroyed) triggers.Remove(t);
 				else if (a != null && b != null)
 				{
-					string message = entered.Add(pair) ? "OnTriggerEnter2D" : "OnTriggerStay2D";
-					pair[0].Send(message, b);
-					pair[1].Send(message, a);
+					string message = t.entered ? "OnTriggerStay2D" : "OnTriggerEnter2D";
+					t.entered = true;
+					t.a.Send(message, b);
+					t.b.Send(message, a);
 				}
 			}
 			Each("Update");
@@ -190,14 +193,13 @@ namespace UnityEngine
 		}
 
 		// B enters A's trigger and stays in it, one message each frame, until Leave.
-		public static void Enter(GameObject a, GameObject b) { triggers.Add(new[] { a, b }); }
+		public static void Enter(GameObject a, GameObject b) { triggers.Add(new Trigger { a = a, b = b }); }
 
 		public static void Leave(GameObject a, GameObject b)
 		{
-			foreach (GameObject[] pair in triggers.Where(p => p[0] == a && p[1] == b).ToArray())
+			foreach (Trigger t in triggers.Where(t => t.a == a && t.b == b).ToArray())
 			{
-				triggers.Remove(pair);
-				entered.Remove(pair);
+				triggers.Remove(t);
 				Collider2D ca = Touching(a), cb = Touching(b);
 				if (ca != null && cb != null)
 				{
