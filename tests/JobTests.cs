@@ -45,6 +45,10 @@ public class JobTests
 		Frames(130);
 	}
 
+	// A fish bigger, or smaller, than the player.
+	static GameObject Bigger() { return Tagged("BadFish").First(f => f.GetComponent<PoissonScript>().taille > Player.taille); }
+	static GameObject Smaller() { return Tagged("BadFish").First(f => f.GetComponent<PoissonScript>().taille < Player.taille); }
+
 	static void EatSmallest()
 	{
 		GameObject fish = Tagged("BadFish").Where(f => f.GetComponent<CircleCollider2D>().enabled).OrderBy(f => f.GetComponent<PoissonScript>().taille).First();
@@ -179,7 +183,7 @@ public class JobTests
 	public void Job5_SmallerFishIsEatenBiggerKills()
 	{
 		NewGame();
-		GameObject small = Tagged("BadFish").First(f => f.GetComponent<PoissonScript>().taille < 8);
+		GameObject small = Smaller();
 		Host.Collide(Player.gameObject, small);
 		Assert.Equal(1, Player.poissonMange);
 		Assert.False(small.GetComponent<SpriteRenderer>().enabled);
@@ -187,7 +191,7 @@ public class JobTests
 		Frames(61);
 		Assert.True(small == null);
 
-		Host.Collide(Player.gameObject, Tagged("BadFish").First(f => f.GetComponent<PoissonScript>().taille > 8));
+		Host.Collide(Player.gameObject, Bigger());
 		Assert.Equal(1, PlayerPrefs.GetInt("lastScore"));
 		Assert.Equal(1, PlayerPrefs.GetInt("bestScore"));
 		Frames(88);
@@ -222,8 +226,8 @@ public class JobTests
 	public void Job7_EnemyFishAttackOrFleeInRange()
 	{
 		NewGame();
-		GameObject big = Tagged("BadFish").First(f => f.GetComponent<PoissonScript>().taille > 8);
-		GameObject small = Tagged("BadFish").First(f => f.GetComponent<PoissonScript>().taille < 8);
+		GameObject big = Bigger();
+		GameObject small = Smaller();
 		Color idle = LightColor(big);
 		Host.Enter(big, Player.gameObject);
 		Host.Enter(small, Player.gameObject);
@@ -253,7 +257,7 @@ public class JobTests
 		Host.Collide(Player.gameObject, green);
 		Frames(10);
 		Assert.True(green.GetComponent<CircleCollider2D>().radius > 1);
-		GameObject big = Tagged("BadFish").First(f => f.GetComponent<PoissonScript>().taille > 8);
+		GameObject big = Bigger();
 		Host.Collide(green, big);
 		Assert.False(big.GetComponent<SpriteRenderer>().enabled);
 		Assert.Equal(1, Player.poissonMange);
@@ -267,11 +271,12 @@ public class JobTests
 	{
 		GameObject boss = BossLevel("cheval");
 		Assert.Equal("bulleHelp0", Get<Image>("Helper").sprite.name);
-		Frames(120);
+		// Past its first charge, reactivite (2 s) after it came.
+		Frames(125);
 		Vector3 toPlayer = (Player.transform.position - boss.transform.position).normalized;
 		Vector3 velocity = ((Vector3)boss.GetComponent<Rigidbody2D>().velocity).normalized;
 		Assert.Equal(toPlayer.x, velocity.x, 2);
-		Frames(200);
+		Frames(195);
 		foreach (GameObject minion in Tagged("Minions")) Host.Collide(Player.gameObject, minion);
 		Assert.Equal("vivant", Player.PoissonEtat);
 		Frames(62);
@@ -421,7 +426,7 @@ public class JobTests
 		Frames(1);
 		Assert.Equal("", Get<Text>("BestScore").text);
 		Run("click Camera StartGame", "frames 130");
-		Host.Collide(Player.gameObject, Tagged("BadFish").First(f => f.GetComponent<PoissonScript>().taille > 8));
+		Host.Collide(Player.gameObject, Bigger());
 		Frames(95);
 		Assert.Equal("Score: 1", Get<Text>("LastScore").text);
 		Assert.Equal(0.1f, Program.Find("TableauDeChasse").transform.localScale.x, 3);
@@ -473,7 +478,7 @@ public class JobTests
 		Frames(31);
 		Assert.Equal(0, image.color.a);
 		Assert.False(Get<fader>("Fader").end);
-		Host.Collide(Player.gameObject, Tagged("BadFish").First(f => f.GetComponent<PoissonScript>().taille > 8));
+		Host.Collide(Player.gameObject, Bigger());
 		Run("frames 100", "click Camera Stop", "frames 30");
 		Assert.Equal(0.5f, image.color.a, 1);
 	}
@@ -569,11 +574,11 @@ public class JobTests
 		NewGame();
 		PlayTo(3);
 		Frames(310);
-		Host.Collide(Player.gameObject, Tagged("BadFish").First(f => f.GetComponent<PoissonScript>().taille > Player.taille));
+		Host.Collide(Player.gameObject, Bigger());
 		Assert.Equal(3, PlayerPrefs.GetInt("bestScore"));
 		Launch("BloubBloubFISH", false);
 		Run("frames 1", "click Camera StartGame", "frames 130");
-		Host.Collide(Player.gameObject, Tagged("BadFish").First(f => f.GetComponent<PoissonScript>().taille > 8));
+		Host.Collide(Player.gameObject, Bigger());
 		Assert.Equal(1, PlayerPrefs.GetInt("lastScore"));
 		Assert.Equal(3, PlayerPrefs.GetInt("bestScore"));
 	}
