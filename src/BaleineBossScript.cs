@@ -71,8 +71,8 @@ public class BaleineBossScript : MonoBehaviour {
 		if(dir.x<0) this.transform.Rotate(new Vector3(180,0,0));
 		if(timer2 > 1){
 			timer2 =0;
-			Instantiate(bulle,this.transform.position,Quaternion.identity);
-			bulle.transform.localScale = new Vector3(5,5,0);
+			GameObject bullee = Instantiate(bulle,this.transform.position,Quaternion.identity) as GameObject;
+			bullee.transform.localScale = new Vector3(5,5,0);
 		}
 		
 	}

@@ -139,8 +139,8 @@ public class Boss1ChevalDeMer : MonoBehaviour {
 			this.transform.rotation = Quaternion.Lerp(this.transform.rotation ,Quaternion.AngleAxis(angle-90,Vector3.forward),Time.time/5000);}
 		if(timer2 > 1){
 			timer2 =0;
-			Instantiate(bulle,this.transform.position,Quaternion.identity);
-			bulle.transform.localScale = new Vector3(5,5,0);
+			GameObject bullee = Instantiate(bulle,this.transform.position,Quaternion.identity) as GameObject;
+			bullee.transform.localScale = new Vector3(5,5,0);
 		}
 		
 	}

@@ -53,7 +53,7 @@ public class EcranTutoScript : MonoBehaviour {
 				poissonRouge.SetActive(true);
 				bulleTuto.GetComponent<Animator>().SetBool("activate",false);
 				bulleTuto.GetComponent<Image> ().sprite = bullesTuto[4];
-			}
+				used = false;}
 			timer += Time.deltaTime;
 			// Step 4 ends by itself after five seconds.
 			if(timer > 5){
@@ -64,7 +64,8 @@ public class EcranTutoScript : MonoBehaviour {
 			if(used){
 			bulleTuto.GetComponent<Button>().interactable = true;
 				bulleTuto.GetComponent<Animator>().SetBool("activate",true);
-				bulleTuto.GetComponent<Image> ().sprite = bullesTuto[5];}
+				bulleTuto.GetComponent<Image> ().sprite = bullesTuto[5];
+				used = false;}
 			break;
 		case 6:
 			bulleTuto.GetComponent<Button>().interactable = true;

@@ -25,8 +25,10 @@ public class MenuButtonScript : MonoBehaviour
 			rate.SetActive (true);
 		}
 
-		// Sound is reset to on at every menu start, so the toggle does not survive a restart.
+		// Sound is reset to on, flag and volume, at every menu start, so the toggle does not
+		// survive a restart.
 		PlayerPrefs.SetString("sound" ,"true");
+		AudioListener.volume = 1;
 	}
 	
 	public void Facebook () {

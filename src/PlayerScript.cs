@@ -144,7 +144,7 @@ public class PlayerScript : MonoBehaviour {
 		{
 			c.gameObject.GetComponent<SpriteRenderer>().enabled = false;
 			c.gameObject.transform.GetChild(0).light.enabled=false;
-			c.gameObject.transform.GetChild(1).transform.localRotation = new Quaternion(0f,0f,0f,0f);
+			c.gameObject.transform.GetChild(1).transform.localRotation = Quaternion.identity;
 			c.gameObject.transform.GetChild(1).transform.localScale = new Vector3(1f,1f,1f);
 			c.gameObject.transform.GetChild(1).particleSystem.Play();
 			// The particle child is detached so it keeps playing after the green fish is gone.
@@ -163,6 +163,7 @@ public class PlayerScript : MonoBehaviour {
 				this.transform.GetChild (1).particleSystem.Play ();
 				this.GetComponent<SpriteRenderer> ().enabled = false;
 				this.GetComponent<CircleCollider2D> ().enabled = false;
+				this.GetComponent<PlayerControlScript> ().enabled = false;
 				PlayerPrefs.SetInt ("lastScore", GameObject.Find ("Camera").camera.GetComponent<PopFishScript> ().level);
 				
 				if (GameObject.Find ("Camera").camera.GetComponent<PopFishScript> ().level > PlayerPrefs.GetInt ("bestScore")) {

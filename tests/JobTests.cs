@@ -356,7 +356,9 @@ public class JobTests
 		GameObject whale = BossLevel("baleine");
 		Frames(310);
 		Host.Collide(Player.gameObject, whale);
-		Frames(100);
+		Run("mouse 700 300", "frames 30", "release");
+		Assert.Equal(Vector2.zero, Player.rigidbody2D.velocity);
+		Frames(70);
 		Run("click Camera Stop", "frames 31");
 		Assert.Empty(Tagged("BadFish"));
 		Assert.Empty(Tagged("Boss"));
@@ -395,6 +397,11 @@ public class JobTests
 			Frames(1);
 			Assert.Equal(launch == 6, Host.IsActive(Program.Find("Rate")));
 		}
+		// Muted, then the tutorial and back: the menu starts with the sound on again.
+		Run("click Menu Sound", "click Menu Help", "frames 1");
+		Host.Load("BloubBloubFISH");
+		Frames(1);
+		Assert.Equal(1, AudioListener.volume);
 	}
 
 	[Fact]
