@@ -64,7 +64,7 @@ public class PoissonScript : MonoBehaviour {
             vitesse = taille * 5;
             // Pulls the light back toward its start position each frame, undoing drift from the
             // parent's rotation and flips.
-            transform.GetChild(0).transform.localPosition -= (transform.GetChild(0).transform.localPosition - lightPosition);
+            transform.GetChild(0).transform.localPosition = lightPosition;
 
         }
 
