@@ -273,7 +273,9 @@ public class JobTests
 		Assert.Equal("bulleHelp0", Get<Image>("Helper").sprite.name);
 		// Past its first charge, reactivite (2 s) after it came.
 		Frames(125);
-		Vector3 toPlayer = (Player.transform.position - boss.transform.position).normalized;
+		Vector3 toPlayer = Player.transform.position - boss.transform.position;
+		toPlayer.z = 0; // the boss moves in the plane; the player sits at z = -1
+		toPlayer = toPlayer.normalized;
 		Vector3 velocity = ((Vector3)boss.GetComponent<Rigidbody2D>().velocity).normalized;
 		Assert.Equal(toPlayer.x, velocity.x, 2);
 		Frames(195);
