@@ -71,7 +71,7 @@ public class PopFishScript : MonoBehaviour {
         }
         // Fish needed to level up; integer maths gives level 1 → 3, level 3 → 4, level 5 → 5.
         int nbrPoissonTaille =  ( 10 + level * 2 ) / 3 -1;
-        if (player.GetComponent<PlayerScript>().poissonMange >= (10 + level * 2) / 3 -1)
+        if (player.GetComponent<PlayerScript>().poissonMange >= nbrPoissonTaille)
         {
 
             // Play() runs after level++, so it spawns for the new level.
@@ -173,7 +173,7 @@ public class PopFishScript : MonoBehaviour {
             // 6 entries.
             int boss = Random.Range(0, 6);
             helper.GetComponent<BulleHelpScript>().help(boss);
-            GameObject fishBoss = Instantiate(bossPrefabs[boss], new Vector3(posX, posY, 0), Quaternion.identity) as GameObject;
+            Instantiate(bossPrefabs[boss], new Vector3(posX, posY, 0), Quaternion.identity);
         }
         else
         {
@@ -211,8 +211,7 @@ public class PopFishScript : MonoBehaviour {
                 else
                 {
                     // The rest are at least the player's size, up to 9 larger.
-                    int taille = Random.Range(player.GetComponent<PlayerScript>().taille, player.GetComponent<PlayerScript>().taille + 10);
-                    fish.GetComponent<PoissonScript>().taille = taille;
+                    fish.GetComponent<PoissonScript>().taille = Random.Range(player.GetComponent<PlayerScript>().taille, player.GetComponent<PlayerScript>().taille + 10);
                 }
 
             }
@@ -224,7 +223,7 @@ public class PopFishScript : MonoBehaviour {
                 for (; posX > player.transform.position.x - 4 && posX < player.transform.position.x + 4; posX = Random.Range(-50, 50)) { }
                 int posY = Random.Range(-50, 50);
                 for (; posY > player.transform.position.y - 4 && posY < player.transform.position.y + 4; posY = Random.Range(-50, 50)) { }
-                GameObject fishGreen = Instantiate(greenFish, new Vector3(posX, posY, -1), Quaternion.identity) as GameObject;
+                Instantiate(greenFish, new Vector3(posX, posY, -1), Quaternion.identity);
 
 
             }
