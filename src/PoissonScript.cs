@@ -91,7 +91,7 @@ public class PoissonScript : MonoBehaviour {
                     offset = GameObject.Find("Player").transform.localPosition;
                     // Unit direction to the player, so force scales only with vitesse; taille 4
                     // gives vitesse 20 and a force of 40.
-                    Vector2 dir = (Vector2)(offset - transform.position).normalized;
+                    Vector2 dir = (offset - transform.position).normalized;
                     rigidbody2D.AddForce(dir * vitesse * 2);
                 }
                 else
@@ -105,7 +105,7 @@ public class PoissonScript : MonoBehaviour {
                 if (GameObject.Find("Player") != null)
                 {
                     offset = GameObject.Find("Player").transform.localPosition;
-                    Vector2 dir = (Vector2)(-(offset - transform.position).normalized);
+                    Vector2 dir = -(offset - transform.position).normalized;
                     rigidbody2D.AddForce(dir * vitesse * 2);
                 }
                 else

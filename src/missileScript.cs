@@ -68,7 +68,7 @@ public class missileScript : MonoBehaviour {
             }
             // There is no null check, so a missing Player object throws here.
             offset = GameObject.Find("Player").transform.localPosition;
-            Vector2 dir = (Vector2)(offset - transform.position).normalized;
+            Vector2 dir = (offset - transform.position).normalized;
             if (renderer.isVisible)
             {
                 rigidbody2D.AddForce(dir * 350);
