@@ -34,9 +34,9 @@ public class Boss1ChevalDeMer : MonoBehaviour {
 		}
 		this.transform.GetChild(0).particleSystem.Pause();
 		if(name == "homard"){
-			int ptt = GameObject.Find("Player").GetComponent<PlayerScript>().taille;
+			int taillePlayer = GameObject.Find("Player").GetComponent<PlayerScript>().taille;
 			// A player taille of 9 gives scale 0.9.
-			this.transform.localScale = new Vector3(ptt/10f,ptt/10f,0);
+			this.transform.localScale = new Vector3(taillePlayer/10f,taillePlayer/10f,0);
 		}
 	}
 	

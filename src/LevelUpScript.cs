@@ -5,7 +5,7 @@ public class LevelUpScript : MonoBehaviour {
 	Vector3 startPos;
 	public Texture imageLevel;
 	public Texture imageBoss;
-	bool a;
+	bool needsLayout;
 	
 	// Use this for initialization
 	void Start () {
@@ -21,8 +21,8 @@ public class LevelUpScript : MonoBehaviour {
 			if(GameObject.Find("Camera").camera.GetComponent<PopFishScript>().level != 0 && GameObject.Find("Camera").camera.GetComponent<PopFishScript>().level%2 == 0){
 				this.guiTexture.texture = imageBoss;
 				this.transform.GetChild(0).guiText.text = "Level "+ GameObject.Find("Camera").camera.GetComponent<PopFishScript>().level + " BOSS!";
-				// a limits the layout change to the first frame after LevelUp.
-				if(a){a=false;
+				// needsLayout limits the layout change to the first frame after LevelUp.
+				if(needsLayout){needsLayout=false;
 					this.transform.GetChild(0).transform.localPosition = new Vector3(-0.23f,0.03f,1);
 					this.transform.localScale = new Vector3(0.7f,0.5f,1);}
 				
@@ -30,7 +30,7 @@ public class LevelUpScript : MonoBehaviour {
 			else{
 				this.guiTexture.texture = imageLevel;
 				this.transform.GetChild(0).guiText.text = "Level "+ GameObject.Find("Camera").camera.GetComponent<PopFishScript>().level;
-				if(a){a=false;
+				if(needsLayout){needsLayout=false;
 					this.transform.GetChild(0).transform.localPosition = new Vector3(-0.23f,0.1f,1);
 					this.transform.localScale = new Vector3(0.7f,0.7f,1);}
 				
@@ -48,6 +48,6 @@ public class LevelUpScript : MonoBehaviour {
 		activated = true;
 		// Each call restarts the slide from the start position.
 		this.transform.localPosition = startPos;
-		a=true;
+		needsLayout=true;
 	}
 }

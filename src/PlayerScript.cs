@@ -37,16 +37,16 @@ public class PlayerScript : MonoBehaviour {
 
 			compteurIndestructible ++;
 
-				Color color2 = GetComponent<SpriteRenderer> ().color;
+				Color color = GetComponent<SpriteRenderer> ().color;
 				// Blinks on a frame count: hidden for frames 1-14, shown for 15-29, then the count
 				// restarts.
 				if (compteurIndestructible < 15) {
-					color2.a = 0f;
-					GetComponent<SpriteRenderer> ().color = color2;
+					color.a = 0f;
+					GetComponent<SpriteRenderer> ().color = color;
 				} else{
 					if (compteurIndestructible <30) {
-						color2.a = 1f;
-						GetComponent<SpriteRenderer> ().color = color2;
+						color.a = 1f;
+						GetComponent<SpriteRenderer> ().color = color;
 					} else {
 						compteurIndestructible = 0;
 					}
@@ -57,8 +57,8 @@ public class PlayerScript : MonoBehaviour {
 				if (timerIndestructible > 5) {
 					timerIndestructible = 0;
 					isIndestructible = false;
-					color2.a = 1f;
-					GetComponent<SpriteRenderer> ().color = color2;
+					color.a = 1f;
+					GetComponent<SpriteRenderer> ().color = color;
 					foreach (CircleCollider2D cercle in GetComponents<CircleCollider2D>())
 						cercle.enabled = true;
 

@@ -272,10 +272,10 @@ public class PopFishScript : MonoBehaviour {
         GameObject.Find("GameOver").SetActive(false);
         menu.SetActive(true);
 
-        foreach (GameObject minion in GameObject.FindGameObjectsWithTag("BadFish"))
+        foreach (GameObject fish in GameObject.FindGameObjectsWithTag("BadFish"))
         {
 
-            Destroy(minion.gameObject);
+            Destroy(fish.gameObject);
 
         }
         foreach (GameObject boss in GameObject.FindGameObjectsWithTag("Boss"))
