@@ -62,7 +62,7 @@ public class PoissonScript : MonoBehaviour {
             transform.localScale = new Vector3(-taille * 0.22f, taille * 0.22f, 0);
             rigidbody2D.mass = 0.2f * taille;
             vitesse = taille * 5;
-            // Pulls the light back toward its start position each frame, undoing drift from the
+            // Puts the light back at its start position each frame, undoing drift from the
             // parent's rotation and flips.
             transform.GetChild(0).transform.localPosition = lightPosition;
 
